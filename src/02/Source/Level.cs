@@ -1,0 +1,43 @@
+using UWBGL_XNA_Lib13;
+
+namespace Trace360
+{
+	public class LevelObject : UWB_SceneNode
+	{
+		protected enLevelObjects menLevelObj;
+		private LevelObject mPrevRef;
+
+		public enLevelObjects MEnLevelObject
+		{
+			get { return menLevelObj; }
+			set { menLevelObj = value; }
+		}
+        public LevelObject MPrevCollision
+        {
+            get { return mPrevRef; }
+            set { mPrevRef = value; }
+        }
+
+		private new UWB_XFormInfo animationTransformation;
+        public virtual new UWB_XFormInfo AnimationTransformation
+        {
+            get { return animationTransformation; }
+            set { animationTransformation = value; }
+        }
+        
+        public virtual void Draw( UWB_DrawHelper helper )
+        {
+            base.draw( eLevelofDetail.enHigh, helper );
+        }
+        public virtual void CollisionEffect()
+        {
+
+        }
+
+
+        // primarily to satisfy given constructor calls
+        public LevelObject()
+        {
+        }
+	}
+}
