@@ -50,6 +50,7 @@ namespace Trace360
 
             Vector3 palmAt = new Vector3(at.X, at.Y - 4.0f, 0);
             UWB_SceneNode palmNode = new CPalm(palmAt);
+            this.insertChildNode(palmNode);
 
 		} // ()
 

@@ -63,7 +63,7 @@ namespace Trace360
 		{
             List<string> statusValues = new List<string>();
             int lineSelected;
-            if( Program.getModel().CurrentLevel.MEnLevelType == LevelType.Editor )
+            if( Program.getModel().CurrentLevel.MEnLevelType == enLevels.enLevelSeaOne )
             {
                 lineSelected = 1;
             }
