@@ -69,13 +69,14 @@ namespace Trace360
         private UWB_Primitive randomObjects(List<Vector3> rLocations)
         {
             UWB_PrimitiveList list = new UWB_PrimitiveList();
-            UWB_PrimitiveCircle circle = new UWB_PrimitiveCircle();
             foreach(Vector3 position in rLocations)
             {
+                UWB_PrimitiveCircle circle = new UWB_PrimitiveCircle();
                 circle.setCenter(position);
                 circle.setVisible(true);
                 circle.setRadius(10);
                 circle.setDrawBoundingVolume(true);
+                list.append(circle);
             }
 
 

@@ -779,11 +779,13 @@ namespace Trace360
                 mAnimateExit = DateTime.Now;
             }
             Level levl = currentLevel;
-            LevelObject birdsLevelObject = levl.HarmfulObjects[2];
-            UWB_XFormInfo xf = birdsLevelObject.getXFormInfo();
-            if (xf.getTranslation().X >= 240)
+            foreach (LevelObject birdsLevelObject in levl.HarmfulObjects)
             {
-                xf.setTranslation(Vector3.Zero);
+                UWB_XFormInfo xf = birdsLevelObject.getXFormInfo();
+                if (birdsLevelObject.MEnLevelObject == enLevelObjects.enBirdObject && xf.getTranslation().X >= 240)
+                {
+                    xf.setTranslation(Vector3.Zero);
+                }
             }
             animateBirdsLevel2();
             animateWaveLevel2();

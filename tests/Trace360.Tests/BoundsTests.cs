@@ -1,3 +1,4 @@
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using UWBGL_XNA_Lib13;
 using Xunit;
@@ -49,6 +50,27 @@ namespace Trace360.Tests
             union.add(platform);
             Assert.Equal(new Vector3(-85, -20, 0), union.getMin());
             Assert.Equal(new Vector3(85, -10, 0), union.getMax());
+        }
+
+        [Fact]
+        public void AHarmfulObjectHasACircleAtEachOfItsLocations()
+        {
+            UWB_PrimitiveList circles = (UWB_PrimitiveList)typeof(HarmfulObject)
+                .GetField("mPrimitiveList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new HarmfulObject());
+            Assert.Equal(3, circles.count());
+            Assert.NotEqual(((UWB_PrimitiveCircle)circles.primitiveAt(0)).getLocation(),
+                ((UWB_PrimitiveCircle)circles.primitiveAt(1)).getLocation());
+        }
+
+        [Fact]
+        public void TheFallingArmGathersSpeedUnderGravity()
+        {
+            CPrimitiveArm arm = new CPrimitiveArm(0, 0, 0);
+            arm.update(1);
+            arm.update(1);
+            arm.update(1);
+            Assert.True(arm.getVelocity().Y <= -3 * 3.5f);
+            Assert.True(((UWB_BoundingBox)arm.getBoundingVolume(eLevelofDetail.enHigh)).getMin().Y < -20);
         }
     }
 }

@@ -186,6 +186,13 @@ namespace Trace360.Tests
             run(model, 3);
             Assert.Equal(-80, model.MHeroLoc.X, 3);
             Assert.Equal(12.5f, model.MHeroLoc.Y, 3);
+
+            // Both of level 2's birds start again past the world's right side
+            foreach (int i in new int[] { 2, 3 })
+                model.CurrentLevel.HarmfulObjects[i].getXFormInfo().setTranslation(new Vector3(240, 0, 0));
+            run(model, 1);
+            Assert.InRange(model.CurrentLevel.HarmfulObjects[2].getXFormInfo().getTranslation().X, 0, 1);
+            Assert.InRange(model.CurrentLevel.HarmfulObjects[3].getXFormInfo().getTranslation().X, 0, 1);
         }
 
         [Fact]

@@ -27,6 +27,7 @@ namespace Trace360
             // Update arm node y velocity (add gravity)
             Vector3 v = getVelocity();
             v.Y -= UWB_Utility.UWB_RandomNumber( 3.5f, 5.0f );
+            setVelocity( v );
             mArm.setVelocity( getVelocity() );
             mArm.moveNodeByVelocity( elapsedSeconds );  // Update the position
 
