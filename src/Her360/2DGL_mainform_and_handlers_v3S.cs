@@ -128,6 +128,7 @@ namespace Trace360
              else if (e.KeyCode == Keys.D3) // New Game
              {
                  Program.MModel = new Model();
+                 lastSprint = DateTime.MinValue; // the new model has no sprint to end
              }
              else if (e.KeyCode == Keys.Z) // Zoom In
              {

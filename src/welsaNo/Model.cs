@@ -1404,13 +1404,20 @@ namespace Trace360
         }
         public void AddPointToUserDrawSegment(Vector3 mouse)
         {
-            tmpSegment.AddPoint(mouse);
+            // a drag whose press started no segment (paused, or a new game) adds nothing
+            if (tmpSegment != null)
+            {
+                tmpSegment.AddPoint(mouse);
+            }
         }
 
         public void StopDrawingUserSegment()
         {
             isDrawingUserSegment = false;
-            userDrawnSegments.Add(tmpSegment);
+            if (tmpSegment != null)
+            {
+                userDrawnSegments.Add(tmpSegment);
+            }
             tmpSegment = null;
         }
         float speed;

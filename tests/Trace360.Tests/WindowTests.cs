@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using UWBGL_XNA_Lib13;
@@ -64,6 +65,16 @@ namespace Trace360.Tests
             ModelTests.run(model, 10);
             ModelTests.land(model);
             Assert.Equal(-5, model.MHeroLoc.Y, 3);
+
+            // A press while paused starts no path: dragging, resuming and releasing leave none
+            model.MBGameRunning = false;
+            panel.press(MouseButtons.Left, true, 10, 105);
+            panel.drag(20, 105);
+            model.MBGameRunning = true;
+            panel.press(MouseButtons.Left, false, 20, 105);
+            model.Jump();
+            ModelTests.land(model);
+            Assert.Equal(-5, model.MHeroLoc.Y, 3);
             panel.Dispose();
         }
 
@@ -81,10 +92,19 @@ namespace Trace360.Tests
 
                 first.setWalkingDirection(WalkDirection.Right);
                 ModelTests.run(first, 4);
+                form.press(Keys.Space);
                 form.press(Keys.D3);
+                Assert.NotSame(first, Program.getModel());
+                Assert.Equal(new Vector3(-80, -5, 0), Program.getModel().MHeroLoc);
+
+                // The first game's sprint ends a second on, and the new hero keeps its speed
+                for (DateTime end = DateTime.Now.AddSeconds(1.5); DateTime.Now < end; )
+                    Application.DoEvents();
             }
-            Assert.NotSame(first, Program.getModel());
-            Assert.Equal(new Vector3(-80, -5, 0), Program.getModel().MHeroLoc);
+            Model model = Program.getModel();
+            model.setWalkingDirection(WalkDirection.Right);
+            ModelTests.run(model, 4);
+            Assert.True(model.MHeroLoc.X > -78);
         }
     }
 }
