@@ -11,8 +11,8 @@ namespace Trace360
         // This constructor establishes our ball.
         public CBall(float x, float y, float z)
         {
-            setShadingColor(new Color((byte)255, (byte)255, (byte)255));
-            setFlatColor(new Color((byte)0, (byte)0, (byte)0));            
+            setShadingColor(new Color(255, 255, 255));
+            setFlatColor(new Color(0, 0, 0));            
             setCenter(x, y, z);                 
 
             // Note the use of the radius method here, note its type.

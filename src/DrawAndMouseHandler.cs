@@ -97,7 +97,7 @@ namespace Trace360
             Program.getModel().drawModel();
 
 			// End the scene and display it.
-            ( (UWB_IWindowHandler)this ).EndSceneAndShow();
+            this.EndSceneAndShow();
 		}
 
 

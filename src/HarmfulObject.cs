@@ -89,9 +89,7 @@ namespace Trace360
 
         public override void Draw(UWB_DrawHelper helper)
         {
-            UWB_PrimitiveList pList = (UWB_PrimitiveList)mPrimitiveList;
-
-            pList.draw(eLevelofDetail.enHigh, helper);
+            mPrimitiveList.draw(eLevelofDetail.enHigh, helper);
             
             base.Draw(helper);
         }

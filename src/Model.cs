@@ -543,7 +543,7 @@ namespace Trace360
             mAnimateBird = DateTime.Now;
             distance = MIXmaxYMax;
             speed = distance / mfBirdAcrossScreenTime;
-            currentLocation.X += speed * ((float)duration.Milliseconds / 1000.0f);
+            currentLocation.X += speed * (duration.Milliseconds / 1000.0f);
             bird.setTranslation(currentLocation);
         }
         void animateCloudsLevel1()
@@ -871,7 +871,7 @@ namespace Trace360
                     duration = DateTime.Now - mAnimateBird;
                     distance = MIXmaxYMax;
                     speed = distance / mfBirdAcrossScreenTime;
-                    currentLocation.X += speed * ((float)duration.Milliseconds / 1000.0f);
+                    currentLocation.X += speed * (duration.Milliseconds / 1000.0f);
                     bird.setTranslation(currentLocation);
                 }
             }

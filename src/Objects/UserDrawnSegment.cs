@@ -41,7 +41,7 @@ namespace Trace360.Objects
 
                     for( int i = 1; i <= insertPoints; i++ )
                     {
-                        Vector3 newLocation = thisPos + movement * ( distance * ( (float)i / (float)insertPoints ) );
+                        Vector3 newLocation = thisPos + movement * ( distance * ( (float)i / insertPoints ) );
                         this.mDisplayPrims.Add( makeNewCircle( newLocation ) );
                     }
                 }

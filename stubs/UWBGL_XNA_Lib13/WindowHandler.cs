@@ -7,12 +7,7 @@ using Microsoft.Xna.Framework;
 
 namespace UWBGL_XNA_Lib13
 {
-    public interface UWB_IWindowHandler
-    {
-        void EndSceneAndShow();
-    }
-
-    public class UWB_XNAWindowHandler : UWB_IWindowHandler
+    public class UWB_XNAWindowHandler
     {
         private static readonly Font mStatusFont = new Font(FontFamily.GenericSansSerif, 10);
 
