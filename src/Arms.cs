@@ -91,8 +91,6 @@ namespace Trace360
             {
                 // Get the ball center
                 Vector3 circleCenter = mCircle.getLocation();
-                // Figure out our arms place, probably not neccessarry.
-                UWB_XFormInfo xfiArm = this.getXFormInfo();
                 // Lets get the primitives that make up our arm.
                 UWB_PrimitiveList armBody = (this.getPrimitive() as UWB_PrimitiveList);
                 

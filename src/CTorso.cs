@@ -45,16 +45,12 @@ namespace Trace360
 
         public UWB_XFormInfo GetHeadXform()
         {
-            UWB_SceneNode body = this.mChildNodes.m_Array[2];
-
-            return body.getXFormInfo();
+            return this.mChildNodes.m_Array[2].getXFormInfo();
         }
 
         public void SetHeadXform( UWB_XFormInfo xf )
         {
-            UWB_SceneNode body = this.mChildNodes.m_Array[2];
-
-            body.setXFormInfo( xf );
+            this.mChildNodes.m_Array[2].setXFormInfo( xf );
         }
 
         public UWB_SceneNode GetHeadNode()
@@ -64,16 +60,12 @@ namespace Trace360
 
         public UWB_XFormInfo GetBodyXform()
         {
-            UWB_SceneNode body = this.mChildNodes.m_Array[0];   // Gets the body
-
-            return body.getXFormInfo();
+            return this.mChildNodes.m_Array[0].getXFormInfo();   // Gets the body
         }
 
         public void SetBodyXform( UWB_XFormInfo xf )
         {
-            UWB_SceneNode body = this.mChildNodes.m_Array[0];   // Gets the body
-
-            body.setXFormInfo( xf );
+            this.mChildNodes.m_Array[0].setXFormInfo( xf );   // Sets the body
         }
 
         public UWB_SceneNode GetBodyNode()

@@ -86,9 +86,6 @@ namespace Trace360
             // Copy portion of screen for "viewing"
             Viewport actualViewport = UWB_XNAGraphicsSystem.m_TheAPI.GetViewport();
             int actualWidth = actualViewport.Width;
-            int actualHeight = actualViewport.Height;
-            int actualNewWidth = actualViewport.Width;      // No change in width
-            int actualNewHeight = actualViewport.Height;    // No change in height
             int actualX = actualWidth - 150;
             int actualY = 0;
             base.loadW2NDCXform( base.MDefaultWCWindow.width(), base.MDefaultWCWindow.height() );
@@ -184,11 +181,7 @@ namespace Trace360
             int iDeviceX = miZero;
             int iDeviceY = miZero;
             this.hardwareToDevice( iHardwareX, iHardwareY, ref iDeviceX, ref iDeviceY );
-            float fWCX = mfOne;
-            float fWCY = mfOne;
-            this.deviceToWorld( iDeviceX, iDeviceY, ref fWCX, ref fWCY );
-            fWorldX = fWCX;
-            fWorldY = fWCY;
+            this.deviceToWorld( iDeviceX, iDeviceY, ref fWorldX, ref fWorldY );
         }
 
 	}

@@ -38,8 +38,7 @@ namespace Trace360
             this.insertChildNode( rightLeg );
             this.rightLeg = rightLeg;
 
-            UWB_XFormInfo xfTorso = body.getXFormInfo();
-            this.setXFormInfo( xfTorso );
+            this.setXFormInfo( body.getXFormInfo() );
         }
 
         public Vector3 Velocity

@@ -281,7 +281,7 @@ namespace Trace360
         }
         private void animateLevel1()
         {
-            TimeSpan level1duration, spiralDuration, cloudsDuration, exitDuration;
+            TimeSpan level1duration, spiralDuration, cloudsDuration;
             level1duration = (DateTime.Now - mAnimateTimeWave);
             if (level1duration.Seconds >= 12)
             {
@@ -297,13 +297,11 @@ namespace Trace360
             {
                 mAnimateClouds = DateTime.Now;
             }
-            exitDuration = (DateTime.Now - mAnimateExit);
             if (cloudsDuration.Seconds >= 18)
             {
                 mAnimateExit = DateTime.Now;
             }
-            Level levl = currentLevel;
-            LevelObject birdsLevelObject = levl.HarmfulObjects[2];
+            LevelObject birdsLevelObject = currentLevel.HarmfulObjects[2];
             UWB_XFormInfo xf = birdsLevelObject.getXFormInfo();
             if (xf.getTranslation().X >= 240)
             {
@@ -474,8 +472,7 @@ namespace Trace360
 
         void animateSpiralLevel1()
         {
-            Level level1 = currentLevel;
-            UWB_XFormInfo spiral = level1.HarmfulObjects[0].getXFormInfo();
+            UWB_XFormInfo spiral = currentLevel.HarmfulObjects[0].getXFormInfo();
 
             float rotation = spiral.getRotationInRadians();
             spiral.setRotationRadians(rotation + .03f);
@@ -497,13 +494,7 @@ namespace Trace360
         }
         void animateWaveLevel1()
         {
-            Level level1 = currentLevel;
-            UWB_XFormInfo wave = level1.HarmfulObjects[1].getXFormInfo();
-            TimeSpan level1duration;
-            int seconds;
-            level1duration = DateTime.Now - mLevelStart;
-            seconds = level1duration.Seconds;
-
+            UWB_XFormInfo wave = currentLevel.HarmfulObjects[1].getXFormInfo();
             Vector3 toMove;
             Vector3 currentLocation = wave.getTranslation();
 
@@ -532,8 +523,7 @@ namespace Trace360
 
         void animateBirdsLevel1()
         {
-            Level level1 = currentLevel;
-            UWB_XFormInfo bird = level1.HarmfulObjects[2].getXFormInfo();
+            UWB_XFormInfo bird = currentLevel.HarmfulObjects[2].getXFormInfo();
 
             Vector3 currentLocation = bird.getTranslation();
             TimeSpan duration;
@@ -548,10 +538,9 @@ namespace Trace360
         }
         void animateCloudsLevel1()
         {
-            Level level1 = currentLevel;
             List<LevelObject> clouds = new List<LevelObject>();
-            clouds.Add(level1.HelpfulObjects[1]);
-            clouds.Add(level1.HelpfulObjects[2]);
+            clouds.Add(currentLevel.HelpfulObjects[1]);
+            clouds.Add(currentLevel.HelpfulObjects[2]);
 
 
             if ((DateTime.Now - mAnimateClouds).Seconds < 10)
@@ -563,9 +552,8 @@ namespace Trace360
                 animateClouds(clouds[0].getXFormInfo(), clouds[1].getXFormInfo(), -1);
             }
         }
-        void animateClouds(UWB_XFormInfo cloud1, UWB_XFormInfo cloud2, int iNegOrPos)
+        void animateClouds(UWB_XFormInfo cloudLeft, UWB_XFormInfo cloudRight, int iNegOrPos)
         {
-            UWB_XFormInfo cloudLeft = cloud1, cloudRight = cloud2;
             Vector3 currentLocation1 = cloudLeft.getTranslation(), currentLocation2 = cloudRight.getTranslation();
             Vector3 toMove;
             toMove = new Vector3();
@@ -573,9 +561,8 @@ namespace Trace360
             cloudLeft.setTranslation(currentLocation1 + (toMove * iNegOrPos));
             cloudRight.setTranslation(currentLocation2 - (toMove * iNegOrPos));
         }
-        void animateExitLevel(UWB_XFormInfo exit)
+        void animateExitLevel(UWB_XFormInfo xf)
         {
-            UWB_XFormInfo xf = exit;
             float rotationRadians = xf.getRotationInRadians();
             Vector3 scaleUsed = xf.getScale();
             if ((DateTime.Now - mAnimateExit).Seconds < 8)
@@ -591,24 +578,21 @@ namespace Trace360
         }
         void animateExitLevel1()
         {
-            Level level1 = currentLevel;
-            UWB_XFormInfo xf = level1.HelpfulObjects[3].getXFormInfo();
+            UWB_XFormInfo xf = currentLevel.HelpfulObjects[3].getXFormInfo();
             animateExitLevel(xf);
         }
         void cloudAndBirdCollisionLevel1()
         {
-            Level level1 = currentLevel;
-
             List<LevelObject> clouds = new List<LevelObject>();
             List<LevelObject> birds = new List<LevelObject>();
-            foreach (LevelObject harmful in level1.HarmfulObjects)
+            foreach (LevelObject harmful in currentLevel.HarmfulObjects)
             {
                 if (harmful.MEnLevelObject == enLevelObjects.enBirdObject)
                 {
                     birds.Add(harmful);
                 }
             }
-            foreach (LevelObject helpful in level1.HelpfulObjects)
+            foreach (LevelObject helpful in currentLevel.HelpfulObjects)
             {
                 if (helpful.MEnLevelObject == enLevelObjects.enCloudObject)
                 {
@@ -748,16 +732,14 @@ namespace Trace360
             LevelObject platform1 = new LevelObject();
             platform1.MEnLevelObject = enLevelObjects.enPlatformObject;
             UWB_PrimitiveList upl1 = new UWB_PrimitiveList();
-            Vector3 v31 = lowerLeft;
-            Vector3 v32 = upperRight;
-            UWB_PrimitiveRectangle upr1 = platformLevel1(v31, v32);
+            UWB_PrimitiveRectangle upr1 = platformLevel1(lowerLeft, upperRight);
             upl1.append(upr1);
             platform1.setPrimitive(upl1);
             return platform1;
         }
         private void animateLevel2()
         {
-            TimeSpan level1duration, spiralDuration, cloudsDuration, exitDuration;
+            TimeSpan level1duration, spiralDuration, cloudsDuration;
             level1duration = (DateTime.Now - mAnimateTimeWave);
             if (level1duration.Seconds >= 12)
             {
@@ -773,13 +755,11 @@ namespace Trace360
             {
                 mAnimateClouds = DateTime.Now;
             }
-            exitDuration = (DateTime.Now - mAnimateExit);
             if (cloudsDuration.Seconds >= 18)
             {
                 mAnimateExit = DateTime.Now;
             }
-            Level levl = currentLevel;
-            foreach (LevelObject birdsLevelObject in levl.HarmfulObjects)
+            foreach (LevelObject birdsLevelObject in currentLevel.HarmfulObjects)
             {
                 UWB_XFormInfo xf = birdsLevelObject.getXFormInfo();
                 if (birdsLevelObject.MEnLevelObject == enLevelObjects.enBirdObject && xf.getTranslation().X >= 240)
@@ -795,18 +775,16 @@ namespace Trace360
         }
         private void cloudAndBirdCollisionLevel2()
         {
-            Level level1 = currentLevel;
-
             List<LevelObject> clouds = new List<LevelObject>();
             List<LevelObject> birds = new List<LevelObject>();
-            foreach (LevelObject harmful in level1.HarmfulObjects)
+            foreach (LevelObject harmful in currentLevel.HarmfulObjects)
             {
                 if (harmful.MEnLevelObject == enLevelObjects.enBirdObject)
                 {
                     birds.Add(harmful);
                 }
             }
-            foreach (LevelObject helpful in level1.HelpfulObjects)
+            foreach (LevelObject helpful in currentLevel.HelpfulObjects)
             {
                 if (helpful.MEnLevelObject == enLevelObjects.enCloudObject)
                 {
@@ -854,9 +832,7 @@ namespace Trace360
 
         void animateBirdsLevel2()
         {
-            Level level1 = currentLevel;
-
-            foreach (LevelObject lo in level1.HarmfulObjects)
+            foreach (LevelObject lo in currentLevel.HarmfulObjects)
             {
 
 
@@ -881,9 +857,8 @@ namespace Trace360
         void animateWaveLevel2()
         {
             UWB_XFormInfo wave = new UWB_XFormInfo();
-            Level level1 = currentLevel;
 
-            foreach (LevelObject lo in level1.HarmfulObjects)
+            foreach (LevelObject lo in currentLevel.HarmfulObjects)
             {
                 if (lo.MEnLevelObject == enLevelObjects.enWaveObject)
                 {
@@ -891,11 +866,6 @@ namespace Trace360
                 }
             }
 
-
-            TimeSpan level1duration;
-            int seconds;
-            level1duration = DateTime.Now - mLevelStart;
-            seconds = level1duration.Seconds;
 
             Vector3 toMove;
             Vector3 currentLocation = wave.getTranslation();
@@ -925,11 +895,9 @@ namespace Trace360
         void animateSpiralLevel2()
         {
             //calculations for spiral
-            Level level1 = currentLevel;
-
             UWB_XFormInfo spiral = new UWB_XFormInfo();
             int spiralCount = 0;
-            foreach (LevelObject lo in level1.HarmfulObjects)
+            foreach (LevelObject lo in currentLevel.HarmfulObjects)
             {
                 if (lo.MEnLevelObject == enLevelObjects.enSpiralObject)
                 {
@@ -980,9 +948,8 @@ namespace Trace360
         }
         void animateExitLevel2()
         {
-            Level level1 = currentLevel;
             UWB_XFormInfo xf = null;
-            foreach (LevelObject lo in level1.HelpfulObjects)
+            foreach (LevelObject lo in currentLevel.HelpfulObjects)
             {
                 if (lo.MEnLevelObject == enLevelObjects.enExitObject)
                 {
@@ -993,10 +960,9 @@ namespace Trace360
         }
         void animateCloudsLevel2()
         {
-            Level level1 = currentLevel;
             LevelObject cloud1 = null;
             LevelObject cloud2 = null;
-            foreach (LevelObject lo in level1.HelpfulObjects)
+            foreach (LevelObject lo in currentLevel.HelpfulObjects)
             {
                 if (lo.MEnLevelObject == enLevelObjects.enCloudObject)
                 {
@@ -1085,8 +1051,6 @@ namespace Trace360
             mDrawHelper.getLod();
             UWB_BoundingBox heroBounds = mHero.getBounds(mDrawHelper, false);
 
-            UWB_XFormInfo hero = mHero.getXFormInfo();
-            Vector3 xMax = hero.getTranslation();
             if (heroBounds.getMin().Y < -110f || heroBounds.getMin().Y > 110f || heroBounds.getMin().X < -110f || heroBounds.getMax().X > 110f)
             {
                 // Hero is out of screen, reset
@@ -1212,7 +1176,6 @@ namespace Trace360
                                         Vector3 v = heroTransform.getTranslation();
                                         float hero_toConsider = v.Y - mfExitSize;
                                         float tolerance = Math.Max(verySmallValue * (Math.Abs(mHero.Velocity.Y) / 4.0f), verySmallValue);
-                                        float platform_max = bounds.getMax().Y;
                                         if ((hero_toConsider - tolerance <= bounds.getMax().Y)
                                                 && (hero_toConsider + tolerance >= bounds.getMax().Y))
                                         {
