@@ -103,9 +103,9 @@ namespace Trace360
                 {                    
                     if (armBody.primitiveAt(i) is UWB_PrimitiveRectangle)
                     {
-						UWB_PrimitiveRectangle legRect = (UWB_PrimitiveRectangle)armBody.primitiveAt(i);
+						UWB_PrimitiveRectangle armRect = (UWB_PrimitiveRectangle)armBody.primitiveAt(i);
 						// Get the left and right corners
-                        List<Vector3> corners = legRect.getCorners();
+                        List<Vector3> corners = armRect.getCorners();
                         // The min must be the leftmost corner.
                         if (corners[0].X < armMinX)
                         {

@@ -62,16 +62,16 @@ namespace Trace360
 		public override void DrawGraphics()
 		{
             List<string> statusValues = new List<string>();
-            int lineSelected;
+            int levelNumber;
             if( Program.getModel().CurrentLevel.MEnLevelType == enLevels.enLevelSeaOne )
             {
-                lineSelected = 1;
+                levelNumber = 1;
             }
             else
             {
-                lineSelected = 2;
+                levelNumber = 2;
             }
-            statusValues.Add( Program.getModel().DrawStatusBar( lineSelected ) );
+            statusValues.Add( Program.getModel().DrawStatusBar( levelNumber ) );
             statusValues.Add( Program.getModel().DrawControls() );
 
             // Begin our scene

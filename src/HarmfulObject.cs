@@ -39,19 +39,19 @@ namespace Trace360
         private List<Vector3> randomLocations(Vector3 startingLoc)
         {
             List<Vector3> list = new List<Vector3>();
-            Random radm = new Random();
+            Random random = new Random();
             for (int i = 0; i < miMaxObjects; i++)
             {
                 Vector3 vec = new Vector3();
-                radm = new Random(i);
+                random = new Random(i);
                 int num;
                 if(i%2 == 0)
                 {
-                    num = radm.Next(100);    
+                    num = random.Next(100);    
                 }
                 else
                 {
-                    num = -radm.Next(100);
+                    num = -random.Next(100);
                 }
                 vec.X = startingLoc.X + num;
                 vec.Y = startingLoc.Y + num;

@@ -68,21 +68,21 @@ namespace Trace360
             float animRotation = (float)( ( Math.Sin( rotation * Math.PI / 360 ) ) * fMaxAngle );
 
             // Apply transformation
-            UWB_XFormInfo legXform = leftLeg.getXFormInfo();
-            legXform.setRotationDegrees( animRotation );
-            leftLeg.setXFormInfo( legXform );
+            UWB_XFormInfo limbXform = leftLeg.getXFormInfo();
+            limbXform.setRotationDegrees( animRotation );
+            leftLeg.setXFormInfo( limbXform );
 
-            legXform = leftArm.getXFormInfo();
-            legXform.setRotationDegrees( animRotation );
+            limbXform = leftArm.getXFormInfo();
+            limbXform.setRotationDegrees( animRotation );
 
             // Similarly - mirror the rotation on the right side
-            legXform = rightLeg.getXFormInfo();
-            legXform.setRotationDegrees( -animRotation );
-            rightLeg.setXFormInfo( legXform );
+            limbXform = rightLeg.getXFormInfo();
+            limbXform.setRotationDegrees( -animRotation );
+            rightLeg.setXFormInfo( limbXform );
 
-            legXform = rightArm.getXFormInfo();
-            legXform.setRotationDegrees( -animRotation );
-            rightArm.setXFormInfo( legXform );
+            limbXform = rightArm.getXFormInfo();
+            limbXform.setRotationDegrees( -animRotation );
+            rightArm.setXFormInfo( limbXform );
         }
 
         private void AnimateJump( ref Vector3 newpos )

@@ -5,7 +5,7 @@ namespace Trace360
 	public class LevelObject : UWB_SceneNode
 	{
 		protected enLevelObjects menLevelObj;
-		private LevelObject mPrevRef;
+		private LevelObject mPrevCollision;
 
 		public enLevelObjects MEnLevelObject
 		{
@@ -14,8 +14,8 @@ namespace Trace360
 		}
         public LevelObject MPrevCollision
         {
-            get { return mPrevRef; }
-            set { mPrevRef = value; }
+            get { return mPrevCollision; }
+            set { mPrevCollision = value; }
         }
 
 		private new UWB_XFormInfo animationTransformation;

@@ -64,7 +64,7 @@ namespace Trace360
                 return mHero.getXFormInfo().getTranslation();
             }
         }
-        UWB_XFormInfo level1HeroStartingPosition = new UWB_XFormInfo();
+        UWB_XFormInfo heroStartingPosition = new UWB_XFormInfo();
         UWB_XFormInfo lastHP = new UWB_XFormInfo();
         List<Trace360.Objects.UserDrawnSegment> userDrawnSegments = new List<Trace360.Objects.UserDrawnSegment>();
         // the drawing helper
@@ -99,8 +99,8 @@ namespace Trace360
 
             Hero h = new Hero();
 
-            level1HeroStartingPosition.setTranslation(new Vector3(-80, -5, 0));
-            h.StartPosition = level1HeroStartingPosition;
+            heroStartingPosition.setTranslation(new Vector3(-80, -5, 0));
+            h.StartPosition = heroStartingPosition;
             h.Reset();
 
             mScene.insertChildNode(h);
@@ -208,8 +208,8 @@ namespace Trace360
                 sea2.HelpfulObjects.Add(helpObjects2);
             }
             levelManager.Levels.Add(sea2);
-            level1HeroStartingPosition.setTranslation(new Vector3(-80, 12, 0));
-            mHero.StartPosition = level1HeroStartingPosition;
+            heroStartingPosition.setTranslation(new Vector3(-80, 12, 0));
+            mHero.StartPosition = heroStartingPosition;
             mHero.Reset();
         }
 
@@ -281,9 +281,9 @@ namespace Trace360
         }
         private void animateLevel1()
         {
-            TimeSpan level1duration, spiralDuration, cloudsDuration;
-            level1duration = (DateTime.Now - mAnimateTimeWave);
-            if (level1duration.Seconds >= 12)
+            TimeSpan waveDuration, spiralDuration, cloudsDuration;
+            waveDuration = (DateTime.Now - mAnimateTimeWave);
+            if (waveDuration.Seconds >= 12)
             {
                 mAnimateTimeWave = DateTime.Now;
             }
@@ -739,9 +739,9 @@ namespace Trace360
         }
         private void animateLevel2()
         {
-            TimeSpan level1duration, spiralDuration, cloudsDuration;
-            level1duration = (DateTime.Now - mAnimateTimeWave);
-            if (level1duration.Seconds >= 12)
+            TimeSpan waveDuration, spiralDuration, cloudsDuration;
+            waveDuration = (DateTime.Now - mAnimateTimeWave);
+            if (waveDuration.Seconds >= 12)
             {
                 mAnimateTimeWave = DateTime.Now;
             }
@@ -917,7 +917,7 @@ namespace Trace360
                         }
                         else if (diff.Seconds < 15)
                         {
-                            toMove = new Vector3(0, mfWingSize, 0);
+                            toMove = new Vector3(0, .75f, 0);
                         }
                         else
                         {
@@ -933,7 +933,7 @@ namespace Trace360
                         }
                         else if (diff.Seconds < 15)
                         {
-                            toMove = new Vector3(mfWingSize, 0, 0);
+                            toMove = new Vector3(.75f, 0, 0);
                         }
                         else
                         {
@@ -1120,19 +1120,19 @@ namespace Trace360
                                         Vector3 v = heroTransform.getTranslation();
                                         UWB_PrimitiveCircle left = s.RepresentativePoints[i - 1];
                                         UWB_PrimitiveCircle right = s.RepresentativePoints[i];
-                                        float heroBoxMinX = 0.0f;
-                                        float heroBoxMaxX = 0.0f;
+                                        float segmentMinX = 0.0f;
+                                        float segmentMaxX = 0.0f;
                                         if (left.getLocation().X > right.getLocation().X)
                                         {
-                                            heroBoxMinX = right.getLocation().X;
-                                            heroBoxMaxX = left.getLocation().X;
+                                            segmentMinX = right.getLocation().X;
+                                            segmentMaxX = left.getLocation().X;
                                         }
                                         else
                                         {
-                                            heroBoxMinX = left.getLocation().X;
-                                            heroBoxMaxX = right.getLocation().X;
+                                            segmentMinX = left.getLocation().X;
+                                            segmentMaxX = right.getLocation().X;
                                         }
-                                        if (heroBoxMaxX >= v.X && heroBoxMinX <= v.X)
+                                        if (segmentMaxX >= v.X && segmentMinX <= v.X)
                                         {
                                             float myslope = (right.getLocation().Y - left.getLocation().Y) / (right.getLocation().X - left.getLocation().X);
                                             float mylocy_intercept = left.getLocation().Y - myslope * left.getLocation().X;
