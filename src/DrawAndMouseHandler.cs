@@ -45,9 +45,9 @@ namespace Trace360
         /// </summary>
         public bool Initialize(Control PlaceHolder )
         {
-            if( !mWindow.ReplaceFormControl( PlaceHolder.Handle ) == true )
+            if( !mWindow.ReplaceFormControl( PlaceHolder.Handle ) )
                 return ( false );
-			if( !mWindow.AttachHandler( this ) == true )
+			if( !mWindow.AttachHandler( this ) )
 				return ( false );
 
             return( true );

@@ -18,8 +18,8 @@ namespace Trace360
             set { mPrevCollision = value; }
         }
 
-		private new UWB_XFormInfo animationTransformation;
-        public virtual new UWB_XFormInfo AnimationTransformation
+		private UWB_XFormInfo animationTransformation;
+        public virtual UWB_XFormInfo AnimationTransformation
         {
             get { return animationTransformation; }
             set { animationTransformation = value; }
@@ -35,7 +35,6 @@ namespace Trace360
         }
 
 
-        // primarily to satisfy given constructor calls
         public LevelObject()
         {
         }

@@ -117,7 +117,7 @@ namespace Trace360
             // initialize the timer
             mStopWatch = new UWB_Clock();
 
-            mWorldBounds = new UWB_BoundingBox(new Vector3(-100, -100, 0), new Vector3(100, 100, 0));
+            mWorldBounds = new UWB_BoundingBox(new Vector3(-MIXmaxYMax, -MIXmaxYMax, 0), new Vector3(MIXmaxYMax, MIXmaxYMax, 0));
 
             // initialize the active node
             MCurrentScene = MSceneRoot;
@@ -226,7 +226,7 @@ namespace Trace360
             UWB_PrimitiveList upl1 = new UWB_PrimitiveList();
             UWB_PrimitiveList upl2 = new UWB_PrimitiveList();
 
-            Vector3 v31 = new Vector3(0+0, 45+0, 0);
+            Vector3 v31 = new Vector3(0, 45, 0);
             upl1.append(spiralHarmful(v31, mfExitSize));
             upl2.append(waveHarmful(mWaveLowerCorner, mWaveUpperCorner));
             spiral1.setPrimitive(upl1);
@@ -647,8 +647,8 @@ namespace Trace360
             UWB_PrimitiveList upl1 = new UWB_PrimitiveList();
             UWB_PrimitiveList upl2 = new UWB_PrimitiveList();
 
-            Vector3 v31 = new Vector3(0 + 0, 0 - 0, 0);
-            Vector3 v32 = new Vector3(0 + 0, 0 + 0, 0);
+            Vector3 v31 = new Vector3(0, 0, 0);
+            Vector3 v32 = new Vector3(0, 0, 0);
             upl1.append(spiralHarmful(v31, mfExitSize));
             upl2.append(spiralHarmful(v32, mfExitSize));
 
