@@ -29,14 +29,14 @@ namespace Trace360
             UWB_PrimitiveRectangle recArm = new UWB_PrimitiveRectangle();
             recArm.setCorners(armRectMin, armRectMax);
             recArm.setFlatColor(Color.Yellow);
-            recArm.setShadeMode(eShadeMode.flat);
+            recArm.setShadeMode(eShadeMode.enFlat);
             armList.append(recArm);
 
             // Adds a panel that faces forward.
             recArm = new UWB_PrimitiveRectangle();
             recArm.setCorners(new Vector3(at.X - 0.5f, at.Y, 0), new Vector3(at.X + 0.5f, at.Y - 5.5f, 0));
             recArm.setFlatColor(Color.Yellow);
-            recArm.setShadeMode(eShadeMode.flat);
+            recArm.setShadeMode(eShadeMode.enFlat);
             armList.append(recArm);
             
             // add the arm Rectangle we built, and the palm Rectangle
@@ -163,7 +163,7 @@ namespace Trace360
                 if (plist.primitiveAt(i) is UWB_PrimitiveCircle)
                 {
                     UWB_PrimitiveCircle ex = plist.primitiveAt(i) as UWB_PrimitiveCircle;
-                    res = (UWB_BoundingBox)ex.getBoundingVolume(eLevelofDetail.low);
+                    res = (UWB_BoundingBox)ex.getBoundingVolume(eLevelofDetail.eLODLow);
                     break;
                 }
             }

@@ -17,7 +17,7 @@ namespace Trace360
             UWB_PrimitiveRectangle recLeg = new UWB_PrimitiveRectangle();
             recLeg.setCorners(legRectMin, legRectMax);
             recLeg.setFlatColor(Color.Yellow);
-            recLeg.setShadeMode(eShadeMode.flat);
+            recLeg.setShadeMode(eShadeMode.enFlat);
             legList.append(recLeg);            
             this.setPrimitive(legList);
 

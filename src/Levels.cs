@@ -88,10 +88,10 @@ namespace Trace360 {
 
         public virtual void Draw(UWB_DrawHelper helper) {
             foreach (LevelObject obj in harmfulObjects) {
-                obj.draw(eLevelofDetail.high, helper);
+                obj.draw(eLevelofDetail.enHigh, helper);
             }
             foreach (LevelObject obj in helpfulObjects) {
-                obj.draw(eLevelofDetail.high, helper);
+                obj.draw(eLevelofDetail.enHigh, helper);
             }
         }
     }

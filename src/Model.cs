@@ -345,14 +345,14 @@ namespace Trace360
             Vector3 bodyUpperRight = new Vector3(mfBodySize + startLocation.X, 2 + startLocation.Y, 0);
             body.setCorners(bodyLowerLeft, bodyUpperRight);
             body.setFlatColor(Microsoft.Xna.Framework.Graphics.Color.Brown);
-            body.setShadeMode(eShadeMode.eShadeFLAT);
+            body.setShadeMode(eShadeMode.enFlat);
             upl.append(body);
 
             // head
             UWB_PrimitiveCircle head = new UWB_PrimitiveCircle();
             head.setCenter(bodyUpperRight);
             head.setRadius(3);
-            head.setShadeMode(eShadeMode.eShadeFLAT);
+            head.setShadeMode(eShadeMode.enFlat);
             upl.append(head);
 
             // beak
@@ -362,7 +362,7 @@ namespace Trace360
             beakCenter.Y = (float)Math.Cos(-40.0) * 3 + bodyUpperRight.Y;
             beak.setCenter(beakCenter);
             beak.setRadius(1.5f);
-            beak.setShadeMode(eShadeMode.eShadeFLAT);
+            beak.setShadeMode(eShadeMode.enFlat);
             beak.setFlatColor(Microsoft.Xna.Framework.Graphics.Color.OrangeRed);
             upl.append(beak);
 
@@ -377,7 +377,7 @@ namespace Trace360
                 upperWing.Y += mfWingSize;
                 feather.setCenter(upperWing);
                 feather.setRadius(2);
-                feather.setShadeMode(eShadeMode.eShadeFLAT);
+                feather.setShadeMode(eShadeMode.enFlat);
                 feather.setFlatColor(wingColor);
                 upl.append(feather);
             }
@@ -390,7 +390,7 @@ namespace Trace360
                 lowerWing.Y -= mfWingSize;
                 feather.setCenter(lowerWing);
                 feather.setRadius(2);
-                feather.setShadeMode(eShadeMode.eShadeFLAT);
+                feather.setShadeMode(eShadeMode.enFlat);
                 feather.setFlatColor(wingColor);
                 upl.append(feather);
             }
@@ -466,7 +466,7 @@ namespace Trace360
             UWB_PrimitiveRectangle upr = new UWB_PrimitiveRectangle();
             upr.setCorners(leftPart, rightPart);
             upr.setFlatColor(Microsoft.Xna.Framework.Graphics.Color.Orange);
-            upr.setShadeMode(eShadeMode.eShadeFLAT);
+            upr.setShadeMode(eShadeMode.enFlat);
             return upr;
         }
 

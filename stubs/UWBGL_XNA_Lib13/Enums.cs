@@ -1,9 +1,9 @@
-// Stand-in for UWBGL_XNA_Lib13's enums; the names that mean one thing share a value.
+// Stand-in for UWBGL_XNA_Lib13's enums.
 namespace UWBGL_XNA_Lib13
 {
-    public enum eLevelofDetail { enHigh, high = enHigh, eLODLow, low = eLODLow }
+    public enum eLevelofDetail { enHigh, eLODLow }
 
-    public enum eShadeMode { enFlat, flat = enFlat, eShadeFLAT = enFlat }
+    public enum eShadeMode { enFlat }
 
     public enum enSounds { enStartSound, enFadeSound, enCrushSound }
 }
